@@ -1,0 +1,5 @@
+using UnityEngine;
+
+//required by PlayerManager; nothing calls it
+public class RadarSystem : MonoBehaviour {
+}
