@@ -118,7 +118,7 @@ public class GameUI : MonoBehaviour
 
                     // Fraction of health lost, assuming HP runs 0 to 100. Full health gives 0,
                     // which draws no red.
-                    float hp = 1 - play.GetComponent<DamageManager>().HP / 100f;
+                    float hpLost = 1 - play.GetComponent<DamageManager>().HP / 100f;
 
                     GUI.DrawTexture(new Rect(20, 20, 150, 90), large_counter);
 
@@ -128,10 +128,10 @@ public class GameUI : MonoBehaviour
                     GUI.BeginGroup(new Rect(180, 30, 75, 75 ));
                     GUI.DrawTexture(new Rect(0,0,75,75), health);
                     GUI.EndGroup();
-                    // The red overlay is clipped by a group 75*hp tall, so it covers the top of
-                    // the health icon in proportion to damage. For example, HP 60 gives hp 0.4,
+                    // The red overlay is clipped by a group 75*hpLost tall, so it covers the top of
+                    // the health icon in proportion to damage. For example, HP 60 gives hpLost 0.4,
                     // and the top 30 px are red.
-                    GUI.BeginGroup(new Rect(180, 30, 75, 75 * hp));
+                    GUI.BeginGroup(new Rect(180, 30, 75, 75 * hpLost));
                     GUI.DrawTexture(new Rect(0,0,75,75), health_red);
                     GUI.EndGroup();
 
