@@ -122,8 +122,8 @@ public class GameUI : MonoBehaviour
 
                     GUI.DrawTexture(new Rect(20, 20, 150, 90), large_counter);
 
-                    GUI.Label(new Rect(120, 31, 150, 30), "" + game.Score.ToString());
-                    GUI.Label(new Rect(120, 81, 150, 30), "" + game.Killed.ToString());
+                    GUI.Label(new Rect(120, 31, 150, 30), game.Score.ToString());
+                    GUI.Label(new Rect(120, 81, 150, 30), game.Killed.ToString());
 
                     GUI.BeginGroup(new Rect(180, 30, 75, 75 ));
                     GUI.DrawTexture(new Rect(0,0,75,75), health);
